@@ -1,0 +1,9 @@
+/// <summary>
+/// Explicit values; renumbering changes what stored or cast integers mean.
+/// </summary>
+public enum GPAchievementState
+{
+    STATE_UNLOCKED = 0,
+    STATE_REVEALED = 1,
+    STATE_HIDDEN = 2
+};
