@@ -36,7 +36,7 @@ namespace UnityEngine
 	{
 		// the scene's live objects, oldest first
 		public static List<GameObject> all = new List<GameObject>();
-		public List<Component> components = new List<Component>();
+		internal List<Component> components = new List<Component>();
 		bool active = true;
 		internal bool keep, dead;
 
@@ -166,7 +166,7 @@ namespace UnityEngine
 		Vector3 pos;
 		Quaternion rot = Quaternion.identity;
 		Transform up;
-		public List<Transform> children = new List<Transform>();
+		internal List<Transform> children = new List<Transform>();
 
 		public Vector3 position { get { return pos; } set { Move(value - pos); } }
 		public Quaternion rotation { get { return rot; } set { Turn(pos, value * Quaternion.Inverse(rot)); } }
