@@ -59,6 +59,8 @@ public class UiButtonOver : MonoBehaviour {
                 return;
             });
 		}
+		else
+			ShowLeaderboard();
 		print("ProcessAuthentication out");
 	}
 	

@@ -216,9 +216,11 @@ public class GameTests
 	[Fact]
 	public void OverPanelRatesSignsInRestartsAndGoesBack()
 	{
-		string[] s = Shows(ToGame + "click Rate;wait 50;click NotMe;click Restart;wait 50;click Back;show");
+		string[] s = Shows(ToGame + "click Rate;wait 50;click NotMe;click NotMe;click Restart;wait 50;click Back;show");
 		Assert.Contains("rate\ncurrentActivity.rate(123)\n", s[0]);
 		Assert.Contains("Authenticated, checking ShowLeaderboardUI\nleaderboard:\n", s[0]);
+		// signed in already: the leaderboard opens straight away
+		Assert.Contains("NotMe\nleaderboard:\n", s[0]);
 		Assert.Single(Regex.Matches(s[0], "HandleScoreReported"));
 		Assert.Contains("currentActivity.leard(0)\n*** HandleScoreReported: success = True\nsound burn\nBack\nscene Start\n", s[0]);
 		Assert.Equal(2, Regex.Matches(s[0], "scene StartGame").Count);
