@@ -45,8 +45,8 @@ public class GameTutorial : MonoBehaviour {
 	
 	public void ResetFire()
 	{
-		foreach(GameObject astic in Fires)
-			astic.SetActive(false);
+		foreach(GameObject fire in Fires)
+			fire.SetActive(false);
 	}
 	
 	public void SetFire(int index)
