@@ -81,7 +81,7 @@ public class UiButtonStart : MonoBehaviour {
 		}
 		
 		
-		if(index<7)
+		if(index<people.Length-1)
 		{
 			this.transform.FindChild("Btn_Right").collider.enabled = true;
 			this.transform.FindChild ("Btn_Right/Background").GetComponent<UISprite>().spriteName = "5";
@@ -95,8 +95,7 @@ public class UiButtonStart : MonoBehaviour {
 			index += 1;
 			Man.spriteName = people[index];
 		}
-		// 7 is the last index of people; change it with the array.
-		if(index == 7)
+		if(index == people.Length-1)
 		{
 			this.transform.FindChild("Btn_Right").collider.enabled = false;
 			this.transform.FindChild ("Btn_Right/Background").GetComponent<UISprite>().spriteName = "9";
