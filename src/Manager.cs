@@ -223,8 +223,7 @@ public class Manager : MonoBehaviour {
 					 AndroidJavaClass jc2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 					AndroidJavaObject jo2 = jc2.GetStatic<AndroidJavaObject>("currentActivity");
 					
-					string sc = System.Convert.ToString(score);
-					jo2.Call("leard", sc);
+					jo2.Call("leard", System.Convert.ToString(score));
 					
 					
                     // Google

@@ -12,8 +12,7 @@ public class UiButtonStart : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The int overload excludes its upper bound, so BGIndex is 0 or 1.
-		int sound = Random.Range(0, 2);
-		StaticData.BGIndex = sound;
+		StaticData.BGIndex = Random.Range(0, 2);
 		// Keeps the music object alive through later LoadLevel calls.
 		DontDestroyOnLoad(BGSound);
 		print(PlayerPrefs.GetString("Tutorial"));
