@@ -123,26 +123,26 @@ public class Manager : MonoBehaviour {
 
     void CreateFire()
     {
-        int count1 = Random.Range(0, 3);
-        int count2 = Random.Range(0, 3);
+        int index1 = Random.Range(0, 3);
+        int index2 = Random.Range(0, 3);
 
-        if (count1 == count2)
+        if (index1 == index2)
         {
             GameObject fire1 = Instantiate(FirePrefab) as GameObject;
             fire1.transform.parent = FirePile;
-            fire1.transform.position = FirePosition[count1].position;
-            fire1.transform.rotation = FirePosition[count1].rotation;
+            fire1.transform.position = FirePosition[index1].position;
+            fire1.transform.rotation = FirePosition[index1].rotation;
         }
         else
         {
             GameObject fire1 = Instantiate(FirePrefab) as GameObject;
             fire1.transform.parent = FirePile;
-            fire1.transform.position = FirePosition[count1].position;
-            fire1.transform.rotation = FirePosition[count1].rotation;
+            fire1.transform.position = FirePosition[index1].position;
+            fire1.transform.rotation = FirePosition[index1].rotation;
             GameObject fire2 = Instantiate(FirePrefab) as GameObject;
             fire2.transform.parent = FirePile;
-            fire2.transform.position = FirePosition[count2].position;
-            fire2.transform.rotation = FirePosition[count2].rotation;
+            fire2.transform.position = FirePosition[index2].position;
+            fire2.transform.rotation = FirePosition[index2].rotation;
         }
     }
 
